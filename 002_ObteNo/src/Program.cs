@@ -37,8 +37,8 @@ namespace ObteNo
                 if (!String.IsNullOrEmpty(email.emEmailFromName))
                     message.From.Add(new MailboxAddress(email.emEmailFromName, email.emEmailFrom));
                 else
-                    message.From.Add(new MailboxAddress(email.emEmailFrom));
-                message.To.Add(new MailboxAddress(email.emEmailTo));
+                    message.From.Add(new MailboxAddress("", email.emEmailFrom));
+                message.To.Add(new MailboxAddress("", email.emEmailTo));
                 message.Subject = email.emEmailSubject;
                 email.emEmailText = email.emEmailText ?? "";
                 // Plain text is wrapped as HTML with CRLF turned into <br>; e.g. "a\r\nb" becomes
