@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -17,10 +18,16 @@ namespace Enterprise.Tests
             return path;
         }
 
-        internal static Process StartSmtp(string folder, int port)
+        /// <summary>Starts aiosmtpd, which prints every message it receives into `received`.</summary>
+        internal static Process StartSmtp(string folder, int port, StringBuilder received = null)
         {
             var info = Programs.StartInfo("/usr/bin/python3", folder, "-u", "-m", "aiosmtpd", "-n", "-l", "127.0.0.1:" + port);
             var process = Process.Start(info);
+            process.StandardInput.Close();
+            process.OutputDataReceived += (s, e) => { lock (process) received?.AppendLine(e.Data); };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             Assert.True(Programs.WaitForPort(port), "aiosmtpd did not start");
             return process;
         }
