@@ -1,8 +1,10 @@
 using BitFactory.Logging;
+using CommandLine;
 using ePodani.Channels;
 using ePodani.Configuration;
 using ePodani.Data;
 using ePodani.Data.Models;
+using ePodani.Domain.Models;
 using ePodani.Encryption;
 using ePodani.Exceptions;
 using ePodani.Helpers;
@@ -23,6 +25,7 @@ using System.Threading;
 
 namespace ePodani
 {
+    using ePodani.Helpers;
     /// <summary>
     /// Runs a single request per process. All state lives in static fields, which ProcessLogItem
     /// and its helpers fill in order, so the methods cannot be called independently.
@@ -627,6 +630,7 @@ namespace ePodani
         /// </summary>
         private static int ParseDpnOdpXML1Only(CommandLineOptions options)
         {
+            s_submissionType = Enums.SubmissionType.DPN;
             Database.ConnectionString = options.ConnectionString;
             s_dbItem = Database.GetLogItem<DbLogItemDpn>(options.LogId);
 

@@ -1,6 +1,7 @@
 using Dapper;
 using ePodani.Enums;
 using ePodani.Data.Models;
+using ePodani.Domain.Models;
 using ePodani.Serialization;
 using ePodani.Serialization.DPN;
 using System;
@@ -185,7 +186,7 @@ namespace ePodani.Data
 				using (var connection = new SqlConnection(ConnectionString))
 				{
 					connection.Open();
-					string sql = $@"SELECT *
+					string sql = $@"SELECT [{fieldPrefix}Id]
 								FROM [{logTableName}]
 								WHERE [{fieldPrefix}ZrusDatum] IS NULL AND [{fieldPrefix}VrepID] IS NOT NULL AND {fieldPrefix}VS=@VS
 								ORDER BY [{fieldPrefix}Id]";
@@ -193,7 +194,7 @@ namespace ePodani.Data
 					// Dapper binds @VS from the VS property of this object.
 					object param = new DbLogItem() { VS = variableSymbol };
 
-					List<IDbLogItem> results = connection.Query<IDbLogItem>(sql, param).ToList();
+					List<IDbLogItem> results = connection.Query<int>(sql, param).Select(id => (IDbLogItem)connection.QueryFirst(GetLogTableItemType(), GetLogTableSql(id))).ToList();
 					
 					return results;
 				}
@@ -899,10 +900,10 @@ namespace ePodani.Data
 				}
 			}
 
-			var rpdp = r.OdpovedData.PripadRpdp;
-			if (rpdp != null)
+			var pripadrpdp = r.OdpovedData.PripadRpdp;
+			if (pripadrpdp != null)
 			{
-				foreach (var holnp in rpdp)
+				foreach (var holnp in pripadrpdp)
 				{
 					TempTableItemNp tableItem = new TempTableItemNp();
 

@@ -56,7 +56,7 @@ namespace ePodani.Helpers
         {
             // Only an existing path that contains a dot is treated as a file. Anything else is
             // taken as a serial number for the store search.
-            if (id.Contains(".") && File.Exists(id))
+            if (id.Contains(".") && File.Exists(id.Split(';')[0]))
             {
                 return GetCertificateFromFile(id);
             }
