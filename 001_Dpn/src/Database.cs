@@ -1,5 +1,5 @@
 using Dapper;
-using Dpn.DzdpnOdpoved;
+using ePodani.Serialization.DPN;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

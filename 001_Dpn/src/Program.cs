@@ -1,9 +1,9 @@
 using BitFactory.Logging;
-using Dpn.Channels;
-using Dpn.Configuration;
-using Dpn.Exceptions;
-using Dpn.Settings;
-using Dpn.Submissions;
+using ePodani.Channels;
+using ePodani.Configuration;
+using ePodani.Exceptions;
+using ePodani.Settings;
+using ePodani.Submissions;
 using System;
 using System.Collections.Generic;
 using System.Deployment.Internal.CodeSigning;

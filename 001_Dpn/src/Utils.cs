@@ -50,7 +50,7 @@ namespace Dpn
         {
             // A value with a dot that names an existing file is loaded from disk; any other value
             // is taken as a serial number.
-            if (id.Contains('.') && System.IO.File.Exists(id))
+            if (id.Contains('.') && System.IO.File.Exists(id.Split(';')[0]))
                 return GetCertificateFromFile(id);
 
             return GetCertificateFromStore(id);

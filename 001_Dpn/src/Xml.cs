@@ -5,6 +5,9 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using Dzdpn = ePodani.Serialization;
+using Submissions = ePodani.Submissions;
+using DzdpnOdpoved = ePodani.Serialization.DPN;
 
 namespace Dpn
 {

@@ -24,12 +24,8 @@ namespace Enterprise.Tests
             _sql = new SqlServer(_folder);
             _gateway = new Gateway(_folder, Path.Combine(Programs.Root, "stubs", "Vrep", "data.xml"));
             var pfx = _gateway.Commercial.Split(';')[0];
-            foreach (var args in new[] { new[] { "-add", "-c", "My", Path.ChangeExtension(pfx, ".crt") }, new[] { "-importKey", "-c", "-p", Gateway.Password, "My", pfx } })
-            {
-                var certmgr = Programs.StartInfo("certmgr", _folder, args);
-                certmgr.EnvironmentVariables["HOME"] = _folder;
-                Assert.Equal(0, Programs.Run(certmgr).ExitCode);
-            }
+            Gateway.CertMgr(_folder, "-add", "-c", "My", Path.ChangeExtension(pfx, ".crt"));
+            Gateway.CertMgr(_folder, "-importKey", "-c", "-p", Gateway.Password, "My", pfx);
             _commercialSerial = new X509Certificate2(pfx, Gateway.Password).SerialNumber;
         }
 

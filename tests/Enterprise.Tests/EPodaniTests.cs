@@ -65,9 +65,7 @@ namespace Enterprise.Tests
         {
             var folder = Programs.TempFolder();
             Gateway.MakeCertificate(folder, "list", "Seznam");
-            var add = Programs.StartInfo("certmgr", folder, "-add", "-c", "My", "list.crt");
-            add.EnvironmentVariables["HOME"] = folder;
-            Assert.Equal(0, Programs.Run(add).ExitCode);
+            Gateway.CertMgr(folder, "-add", "-c", "My", "list.crt");
 
             var list = Programs.StartInfo("mono", folder, Exe, "-l");
             list.EnvironmentVariables["HOME"] = folder;

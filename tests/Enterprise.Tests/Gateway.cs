@@ -39,6 +39,14 @@ namespace Enterprise.Tests
             return Path.Combine(folder, name + ".pfx");
         }
 
+        /// <summary>Runs Mono's certmgr on the CurrentUser store under HOME=folder.</summary>
+        public static void CertMgr(string folder, params string[] args)
+        {
+            var certmgr = Programs.StartInfo("certmgr", folder, args);
+            certmgr.EnvironmentVariables["HOME"] = folder;
+            Assert.Equal(0, Programs.Run(certmgr).ExitCode);
+        }
+
         static void OpenSsl(string folder, params string[] args)
         {
             var result = Programs.Run(Programs.StartInfo("openssl", folder, args));
