@@ -165,11 +165,12 @@ class Tds(Stream s, SqliteConnection db)
         Done(0xFE, 0, 0);
     }
 
-    // SQLite names a column that has no declared type by its value's type, in capitals ("INTEGER").
+    // SQLite names the identity key (INTEGER PRIMARY KEY) and a column that has no declared type
+    // by its value's type, in capitals ("INTEGER"): both are SQL Server's int here.
     static byte[] Type(string decl)
     {
         string d = decl.ToLowerInvariant();
-        return decl == "INTEGER" ? [0x26, 8] : d.Contains("date") ? [0x6F, 8] : d.Contains("bit") ? [0x68, 1] : d.Contains("tinyint") ? [0x26, 1]
+        return d.Contains("date") ? [0x6F, 8] : d.Contains("bit") ? [0x68, 1] : d.Contains("tinyint") ? [0x26, 1]
             : d.Contains("smallint") ? [0x26, 2] : d.Contains("bigint") ? [0x26, 8] : d.Contains("int") ? [0x26, 4] : [0xE7, 0xFF, 0xFF];
     }
 

@@ -186,7 +186,7 @@ namespace ePodani.Data
 				using (var connection = new SqlConnection(ConnectionString))
 				{
 					connection.Open();
-					string sql = $@"SELECT [{fieldPrefix}Id]
+					string sql = $@"SELECT *
 								FROM [{logTableName}]
 								WHERE [{fieldPrefix}ZrusDatum] IS NULL AND [{fieldPrefix}VrepID] IS NOT NULL AND {fieldPrefix}VS=@VS
 								ORDER BY [{fieldPrefix}Id]";
@@ -194,7 +194,7 @@ namespace ePodani.Data
 					// Dapper binds @VS from the VS property of this object.
 					object param = new DbLogItem() { VS = variableSymbol };
 
-					List<IDbLogItem> results = connection.Query<int>(sql, param).Select(id => (IDbLogItem)connection.QueryFirst(GetLogTableItemType(), GetLogTableSql(id))).ToList();
+					List<IDbLogItem> results = connection.Query<object>(sql, param).Select(row => (IDbLogItem)connection.QueryFirst(GetLogTableItemType(), GetLogTableSql((int)((IDictionary<string, object>)row)[fieldPrefix + "Id"]))).ToList();
 					
 					return results;
 				}
