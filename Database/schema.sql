@@ -124,7 +124,7 @@ CREATE TABLE [dbo].[sszNPTmp] (
     [npLekarAdresa] nvarchar(max) NULL,
     [npAdresaIcpeUlice] nvarchar(max) NULL,
     [npAdresaIcpeCisloPopisne] int NULL,
-    [npAdresaIcpeCisloOrientacni] int NULL,
+    [npAdresaIcpeCisloOrientacni] nvarchar(max) NULL,
     [npAdresaIcpeNazevObce] nvarchar(max) NULL,
     [npAdresaIcpePostovniSmerovaciCislo] int NULL,
     [npAdresaIcpeKodStatu] nvarchar(max) NULL,

@@ -58,22 +58,25 @@ namespace ePodani
 
         /// <summary>
         /// Imports a reply file that has already been decrypted. Only DPN is handled; the other
-        /// types read the file and then do nothing.
+        /// types read the file and then do nothing. Without a log id the reply is only imported.
         /// </summary>
         private static void ProcessInputFile()
         {
-            var xmlContent = File.ReadAllText(Options.Filename);
+            var xmlContent = File.ReadAllText(Utils.StripInvalidCharacters(Options.Filename));
 
             switch (SubmissionType)
             {
                 case Enums.SubmissionType.DPN:
                     var dpnOdpoved = Xml.ParseXmlResponse<DZDPNOdpoved>(xmlContent);
-                    s_dbItem = Database.GetLogItem<DbLogItemDpn>(Options.LogId);
-                    s_dbItem.OdpXML1 = xmlContent;
-                    // The stored VS is taken from the reply, not from the request record.
-                    s_dbItem.VS = dpnOdpoved.Zamestnavatel.VS.ToString();
+                    if (Options.LogId > 0)
+                    {
+                        s_dbItem = Database.GetLogItem<DbLogItemDpn>(Options.LogId);
+                        s_dbItem.OdpXML1 = xmlContent;
+                        // The stored VS is taken from the reply, not from the request record.
+                        s_dbItem.VS = dpnOdpoved.Zamestnavatel.VS.ToString();
 
-                    Database.UpdateLogItem(s_dbItem);
+                        Database.UpdateLogItem(s_dbItem);
+                    }
 
                     Database.ImportResponseDpn(dpnOdpoved);
                     break;
@@ -118,10 +121,13 @@ namespace ePodani
 
             if (!String.IsNullOrEmpty(options.Filename))
             {
-                // A missing file still returns 0, so the caller cannot tell it apart from a
-                // successful import.
-                if (File.Exists(Utils.StripInvalidCharacters(options.Filename)))
-                    ProcessInputFile();
+                // A missing file is logged and returns 1.
+                if (!File.Exists(Utils.StripInvalidCharacters(options.Filename)))
+                {
+                    Logger.LogError("Nenalezen vstupní soubor " + options.Filename);
+                    return 1;
+                }
+                ProcessInputFile();
                 return 0;
             }
             else if (options.LogId > 0)
@@ -157,9 +163,9 @@ namespace ePodani
                 (CommandLineOptions opts) => RunOptionsAndReturnExitCode(opts),
                 (errs) => HandleCommandLineParseErrors(errs));
 
-            // The result is only printed. Main returns void, so the process exit code stays 0
-            // unless Environment.Exit is called somewhere.
+            // The result is printed and becomes the process exit code.
             Console.WriteLine(string.Format("Return code= {0}", result));
+            Environment.ExitCode = result;
         }
 
         /// <summary>
@@ -181,9 +187,10 @@ namespace ePodani
                 default:
                     throw new Exception("Unknown submission type.");
             }
-            // Clears any error flag from an earlier run so that the final return code reflects
-            // only this run.
+            // Clears any error flag and text from an earlier run so that the final return code
+            // and the recorded error reflect only this run.
             s_dbItem.JeChyba = false;
+            s_dbItem.ChybaPopis = null;
 
             try
             {
@@ -205,6 +212,8 @@ namespace ePodani
                 if (s == null)
                 {
                     Logger.LogError("Inicializace podání skončila s chybou.");
+                    s_dbItem.DatHotovo = DateTime.Now;
+                    Database.UpdateLogItem(s_dbItem);
                     return 1;
                 }
 
@@ -238,11 +247,6 @@ namespace ePodani
                             if (poll.BodyXML != null && poll.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) != -1)
                                 break;
                         }
-                        // Checked again after the loop because it can also end by running out of
-                        // attempts.
-                        if (poll.BodyXML == null || poll.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
-                            throw new MissingMessageException();
-
                         if (!string.IsNullOrEmpty(poll.AckInfo.errTxt))
                         {
                             s_dbItem.ChybaPopis = poll.AckInfo.errTxt;
@@ -251,6 +255,11 @@ namespace ePodani
                         {
                             s_dbItem.ChybaPopis = poll.Exception;
                         }
+
+                        // Checked again after the loop because it can also end by running out of
+                        // attempts. The gateway's error text is copied above, so it is kept.
+                        if (poll.BodyXML == null || poll.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
+                            throw new MissingMessageException();
 
                         // A reply that reports an error is still decrypted and stored. Only the
                         // flag is set here.
@@ -336,6 +345,13 @@ namespace ePodani
                             s_dbItem.ChybaPopis = ex.ToString();
                         }
                     }
+                    s_dbItem.DatHotovo = DateTime.Now;
+                    Database.UpdateLogItem(s_dbItem);
+                }
+                else
+                {
+                    s_dbItem.JeChyba = true;
+                    s_dbItem.ChybaPopis = "Podání nebylo odesláno, služba nevrátila odpověď.";
                     s_dbItem.DatHotovo = DateTime.Now;
                     Database.UpdateLogItem(s_dbItem);
                 }
@@ -626,7 +642,7 @@ namespace ePodani
 
         /// <summary>
         /// Re-imports the OdpXML1 already stored on a DPN record without contacting the service.
-        /// DatHotovo is set only if it is empty, and the record is saved only in that case.
+        /// DatHotovo is set only if it is empty; the record is saved in every case.
         /// </summary>
         private static int ParseDpnOdpXML1Only(CommandLineOptions options)
         {
@@ -652,8 +668,8 @@ namespace ePodani
             if (!s_dbItem.DatHotovo.HasValue)
             {
                 s_dbItem.DatHotovo = DateTime.Now;
-                Database.UpdateLogItem(s_dbItem);
             }
+            Database.UpdateLogItem(s_dbItem);
 
             return s_dbItem.JeChyba ? 1 : 0;
         }

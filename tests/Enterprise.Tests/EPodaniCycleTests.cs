@@ -59,9 +59,12 @@ namespace Enterprise.Tests
             using (var connection = _sql.Open())
                 connection.Execute("UPDATE sszDPNLog SET dpnVrepID = 'earlier-transaction' WHERE dpnId = @earlier", new { earlier });
             var id = InsertDpn(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
+            // An error left by an earlier run of the same row does not mark this run.
+            using (var connection = _sql.Open())
+                connection.Execute("UPDATE sszDPNLog SET dpnJeChyba = 1, dpnChybaPopis = 'earlier error' WHERE dpnId = @id", new { id });
 
             var result = Run("-n", id);
-            Assert.True(result.Output.Contains("Return code= 0"), result.Output);
+            Assert.True(result.ExitCode == 0 && result.Output.Contains("Return code= 0"), result.Output);
 
             Assert.NotNull(EPodaniTests.DpnLog(_sql, earlier).dpnZrusDatum);
             var log = EPodaniTests.DpnLog(_sql, id);
@@ -96,6 +99,15 @@ namespace Enterprise.Tests
                 Assert.All(rows, row => Assert.False(string.IsNullOrEmpty((string)row.npTyp)));
                 Assert.Contains(rows, row => row.npDatumPorodu != null);
                 Assert.Contains(rows, row => row.npHospitalizaceDatumOd != null);
+                // The insured woman's birth date, the insured person's birth number, the PtNp kind
+                // and an orientation number with a letter each land in their own column.
+                Assert.Equal(new DateTime(1990, 5, 6), rows.Single(row => row.npPopis == "PodaniPdp").npPojistenyDatumNarozeni);
+                var holNp = rows.Single(row => row.npCisloRozhodnuti == "HOLNP-1");
+                Assert.Equal("9055061234", holNp.npPojistenyRodneCislo);
+                Assert.Null(holNp.npOsetrOsobaRodneCislo);
+                var ptNp = rows.Single(row => row.npCisloRozhodnuti == "PTNP-1");
+                Assert.Equal("PodaniPtNp", ptNp.npPopis);
+                Assert.Equal("3a", ptNp.npAdresaIcpeCisloOrientacni);
             }
         }
 
@@ -118,11 +130,21 @@ namespace Enterprise.Tests
 
             // A period whose start lies after its end: the gateway's errMsg, the transaction completed.
             var reversed = InsertDpn(new DateTime(2025, 3, 31), new DateTime(2025, 3, 1));
-            Run("-n", reversed);
+            Assert.Equal(1, Run("-n", reversed).ExitCode);
             log = EPodaniTests.DpnLog(_sql, reversed);
             Assert.True(log.dpnJeChyba);
             Assert.Equal("Začátek období leží po jeho konci.", (string)log.dpnChybaPopis);
             Assert.NotNull(log.dpnZrusDatum);
+
+            // A commercial certificate in the store without its key: the reply cannot be opened.
+            Gateway.MakeCertificate(_folder, "nokey", "Bez klice");
+            Gateway.CertMgr(_folder, "-add", "-c", "My", "nokey.crt");
+            var noKey = EPodaniTests.InsertDpnLog(_sql, EPodaniTests.VS, _gateway.Cssz, _gateway.Signing,
+                new X509Certificate2(Path.Combine(_folder, "nokey.crt")).SerialNumber, new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
+            Assert.Equal(1, Run("-n", noKey).ExitCode);
+            log = EPodaniTests.DpnLog(_sql, noKey);
+            Assert.Contains("CryptographicException", (string)log.dpnChybaPopis);
+            Assert.Null(log.dpnOdpXML1);
         }
     }
 }

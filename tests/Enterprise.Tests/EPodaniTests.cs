@@ -110,6 +110,13 @@ namespace Enterprise.Tests
                 Assert.True(result.Output.Contains("Return code= 0"), result.Output);
                 Assert.Equal(DpnReply(), (string)DpnLog(sql, id).dpnOdpXML1);
                 AssertFiveNotifications(sql);
+
+                // Without a log id the file is only imported; a missing file is an error.
+                using (var connection = sql.Open()) connection.Execute("DELETE FROM sszDPNTmp");
+                result = Programs.Mono(Exe, folder, "-n", "-f", reply, "-c", sql.ConnectionString);
+                Assert.True(result.ExitCode == 0 && result.Output.Contains("Return code= 0"), result.Output);
+                AssertFiveNotifications(sql);
+                Assert.Equal(1, Programs.Mono(Exe, folder, "-n", "-i", id.ToString(), "-f", reply + ".none", "-c", sql.ConnectionString).ExitCode);
             }
         }
 

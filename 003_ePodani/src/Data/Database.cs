@@ -583,9 +583,10 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = p.LekarVystavil?.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						// Convert.ToInt32 turns a null value into 0. A non-numeric house number,
-						// such as one with a letter, throws FormatException and ends the import.
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						// Convert.ToInt32 turns a null value into 0. A non-numeric house or postal
+						// number throws FormatException and ends the import. The orientation
+						// number is kept as text, since it often holds a letter, such as 12a.
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -600,7 +601,7 @@ namespace ePodani.Data
 						// The person is identified either by a birth date or by a birth number.
 						// Only one of the two columns is filled.
 						if (p.Pojistenka.Item is DateTime)
-							tableItem.npZamDatumNarozeni = (DateTime)p.Pojistenka.Item;
+							tableItem.npPojistenyDatumNarozeni = (DateTime)p.Pojistenka.Item;
 						else
 							tableItem.npPojistenyRodneCislo = p.Pojistenka.Item.ToString();
 					}
@@ -648,7 +649,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = rpop.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -706,7 +707,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = rpop.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -764,7 +765,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = rpdp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -827,7 +828,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = rpdp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -859,7 +860,7 @@ namespace ePodani.Data
 				{
 					TempTableItemNp tableItem = new TempTableItemNp();
 
-					tableItem.npPopis = "PodaniRpdp2";
+					tableItem.npPopis = "PodaniPtNp";
 					tableItem.npTyp = "E";
 					tableItem.npDatumVznikuNotifikace = ptnp.DatumVystaveni;
 					tableItem.npCisloRozhodnuti = ptnp.CisloRozhodnuti;
@@ -874,7 +875,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = ptnp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -917,7 +918,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = holnp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -979,7 +980,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = holnp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);
@@ -995,7 +996,7 @@ namespace ePodani.Data
 					if (holnp.Pojistenec.Item is DateTime)
 						tableItem.npPojistenyDatumNarozeni = (DateTime)holnp.Pojistenec.Item;
 					else
-						tableItem.npOsetrOsobaRodneCislo = holnp.Pojistenec.Item.ToString();
+						tableItem.npPojistenyRodneCislo = holnp.Pojistenec.Item.ToString();
 
 					ZmenaHospitalizaceType zmenaHospitalizace = holnp.ZmenaHospitalizace;
 					if (zmenaHospitalizace != null)
@@ -1019,7 +1020,7 @@ namespace ePodani.Data
 							AdresaIcpeType lekarPredalAdresaIcpe = prevzetiDoPece.LekarPredal.AdresaIcpe;
 							if (lekarPredalAdresaIcpe != null)
 							{
-								tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarPredalAdresaIcpe.CisloOrientacni);
+								tableItem.npAdresaIcpeCisloOrientacni = lekarPredalAdresaIcpe.CisloOrientacni;
 								tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarPredalAdresaIcpe.CisloPopisne);
 								tableItem.npAdresaIcpeNazevObce = lekarPredalAdresaIcpe.NazevObce;
 								tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarPredalAdresaIcpe.PostovniSmerovaciCislo);
@@ -1050,7 +1051,7 @@ namespace ePodani.Data
 					AdresaIcpeType lekarAdresaIcpe = holnp.LekarVystavil.AdresaIcpe;
 					if (lekarAdresaIcpe != null)
 					{
-						tableItem.npAdresaIcpeCisloOrientacni = Convert.ToInt32(lekarAdresaIcpe.CisloOrientacni);
+						tableItem.npAdresaIcpeCisloOrientacni = lekarAdresaIcpe.CisloOrientacni;
 						tableItem.npAdresaIcpeCisloPopisne = Convert.ToInt32(lekarAdresaIcpe.CisloPopisne);
 						tableItem.npAdresaIcpeNazevObce = lekarAdresaIcpe.NazevObce;
 						tableItem.npAdresaIcpePostovniSmerovaciCislo = Convert.ToInt32(lekarAdresaIcpe.PostovniSmerovaciCislo);

@@ -287,7 +287,7 @@ namespace ePodani.Helpers
         {
             // The pattern matches one or more backslashes and collapses each run into one, e.g.
             // a\\\\b becomes a\b.
-            return Regex.Replace(connectionString, "\\+", @"\");
+            return Regex.Replace(connectionString, @"\\+", @"\");
         }
 
         public static string StripInvalidCharacters(string filePath)

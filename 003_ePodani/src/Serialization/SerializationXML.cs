@@ -189,14 +189,14 @@ namespace ePodani.Serialization {
             var collec = new X509Certificate2Collection(cert);
             try
             {
-                // This needs cert to carry its private key. A failure is logged and returned as an
-                // empty array, so the caller sees no exception.
+                // This needs cert to carry its private key. A failure is logged and passed on to
+                // the caller.
                 cms.Decrypt(collec);
             }
             catch (Exception e)
             {
                 Trace.WriteLine($"Exception while decrypting: {e}");
-                return new byte[0];
+                throw;
             }
 
             return cms.ContentInfo.Content;
@@ -205,7 +205,7 @@ namespace ePodani.Serialization {
         /// <summary>
         /// Returns either the decrypted reply text or an error message, and only HasError tells the
         /// two apart. The reply must contain Body, Message and the inner Body, or a
-        /// NullReferenceException escapes.
+        /// NullReferenceException escapes. A response body that cannot be opened throws.
         /// </summary>
         public static string Decrypt(string xml, X509Certificate2 cert)
         {

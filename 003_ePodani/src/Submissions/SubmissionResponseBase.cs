@@ -162,7 +162,7 @@ namespace ePodani.Submissions
 			p7.Decode(Convert.FromBase64String(vv));
 			try
 			{
-				p7.CheckSignature(true);
+				p7.CheckSignature(false);
 			}
 			catch (Exception ex)
 			{
@@ -220,7 +220,7 @@ namespace ePodani.Submissions
 
 				try
 				{
-					p7.CheckSignature(true);
+					p7.CheckSignature(false);
 					if (x509p7Content != null && x509p7Content.SequenceEqual(hash))
 					{
 						Trace.WriteLine("GGSig signature valid");
@@ -267,11 +267,11 @@ namespace ePodani.Submissions
 					if (root.GetElementsByTagName("KeyInfo").Count == 0)
 					{
 						AsymmetricAlgorithm key = (RSACryptoServiceProvider)signerCert.PublicKey.Key;
-						signatureValid = signedXml.CheckSignature(key);
+						signatureValid = signedXml.CheckSignature(key) && signerCert.Verify();
 					}
 					else
 					{
-						signatureValid = signedXml.CheckSignature();
+						signatureValid = signedXml.CheckSignature(signerCert, false);
 					}
 
 					if (signatureValid)

@@ -52,14 +52,14 @@ namespace ePodani.Data.Models
         public string npLekarAdresa { get; set; }
 
         /// <summary>
-        /// Street, municipality and country code are strings. The house numbers and postcode are
-        /// int?, so they are kept as numbers, not text.
+        /// Street, municipality, country code and the orientation number (which may hold a letter)
+        /// are strings. The house number and postcode are int?, so they are kept as numbers.
         /// </summary>
         public string npAdresaIcpeUlice { get; set; }
 
         public int? npAdresaIcpeCisloPopisne { get; set; }
 
-        public int? npAdresaIcpeCisloOrientacni { get; set; }
+        public string npAdresaIcpeCisloOrientacni { get; set; }
 
         public string npAdresaIcpeNazevObce { get; set; }
 
