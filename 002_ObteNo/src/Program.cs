@@ -58,7 +58,7 @@ namespace ObteNo
                         var fileName = files[i];
                         var attachment = new MimePart("application", "octet-stream")
                         {
-                            Content = new MimeContent(System.IO.File.OpenRead(fileName), ContentEncoding.Default),
+                            Content = new MimeContent(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)), ContentEncoding.Default),
                             ContentDisposition = new ContentDisposition(ContentDisposition.Attachment),
                             ContentTransferEncoding = ContentEncoding.Base64,
                             FileName = System.IO.Path.GetFileName(fileName)
@@ -114,7 +114,7 @@ namespace ObteNo
                 email.emIsError = true;
                 email.emErrorDesc = sErreur;
                 email.emErrorDesc += 
-                    $"\r\n\r\nArgs: MainSendmail(<{iniPath}>, <{smtpLogin}>, <length={(smtpPwd ?? "").Length}>, <{id}>, <{dbString}> )";
+                    $"\r\n\r\nArgs: MainSendmail(<{iniPath}>, <{smtpLogin}>, <length={(smtpPwd ?? "").Length}>, <{id}>, <length={(dbString ?? "").Length}> )";
                 email.emErrorDesc += "\r\n\r\nIniFile:\r\n";
                 if (iniFile != null)
                 {

@@ -79,6 +79,7 @@ namespace Enterprise.Tests
                     Assert.Contains("Args: MainSendmail(<" + ini + ">, <login>, <length=3>, <" + missing + ">", error.emErrorDesc);
                     Assert.Contains("IniFile:\r\nHost:127.0.0.1", error.emErrorDesc);
                     Assert.DoesNotContain("secret", error.emErrorDesc);
+                    Assert.DoesNotContain("Password=", error.emErrorDesc);
                 }
                 finally { Programs.Stop(smtp); }
             }
