@@ -75,6 +75,10 @@ namespace Dpn
             try
             {
                 log.dpnStav = (short)0;      //rozpracováno
+                // An error flag and text left by an earlier run are cleared, so they reflect only
+                // this run.
+                log.dpnJeChyba = false;
+                log.dpnChybaPopis = null;
                 Database.UpdateLogItem(log);
                 // Old imported items are cleared before this run's response is imported.
                 Database.DeleteItems();
@@ -149,6 +153,7 @@ namespace Dpn
                 {
                     log.dpnJeChyba = true;
                     log.dpnChybaPopis = $"Nenalezena šablona {pathUri}";
+                    log.dpnDatHotovo = DateTime.Now;
                     Database.UpdateLogItem(log);
                     return;
                 }
@@ -236,10 +241,6 @@ namespace Dpn
                                 break;
                         }
 
-                        //není dostupná odpověď, vrací se jenom příznak pollResponse
-                        if (item4.BodyXML == null || item4.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
-                            throw new MissingMessageException();
-
                         // The acknowledgement error text takes precedence over the exception text;
                         // either one marks the job as failed.
                         if (!string.IsNullOrEmpty(item4.AckInfo.errTxt)) 
@@ -251,6 +252,10 @@ namespace Dpn
                         {
                             log.dpnChybaPopis = item4.Exception;
                         }
+
+                        //není dostupná odpověď, vrací se jenom příznak pollResponse
+                        if (item4.BodyXML == null || item4.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
+                            throw new MissingMessageException();
 
                         if (!string.IsNullOrEmpty(log.dpnChybaPopis))
                         {
@@ -323,6 +328,13 @@ namespace Dpn
                     log.dpnDatHotovo = DateTime.Now;
                     Database.UpdateLogItem(log);
                 }
+                else
+                {
+                    log.dpnJeChyba = true;
+                    log.dpnChybaPopis = "Podání nebylo odesláno, služba nevrátila odpověď.";
+                    log.dpnDatHotovo = DateTime.Now;
+                    Database.UpdateLogItem(log);
+                }
             }
             catch (Exception ex)
             {
@@ -377,8 +389,8 @@ namespace Dpn
         }
 
         /// <summary>
-        /// Imports the stored decrypted response again without contacting the gateway; the log is
-        /// saved only if the job had no finish time.
+        /// Imports the stored decrypted response again without contacting the gateway; the finish
+        /// time is set only if the job had none, and the log is saved in every case.
         /// </summary>
         private static void ParseOdpXML1Only(int logId, string dbString)
         {
@@ -398,8 +410,8 @@ namespace Dpn
             if(!log.dpnDatHotovo.HasValue)
             {
                 log.dpnDatHotovo = DateTime.Now;
-                Database.UpdateLogItem(log);
             }
+            Database.UpdateLogItem(log);
         }
 
         /// <summary>

@@ -51,8 +51,8 @@ namespace Dpn
         }
 
         /// <summary>
-        /// Empty input and decryption failures both return an empty array, so the caller cannot
-        /// tell them apart.
+        /// Empty input returns an empty array; a decryption failure is traced and passed on to the
+        /// caller.
         /// </summary>
         private static byte[] Decrypt(ref byte[] data, X509Certificate2 crt)
         {
@@ -75,7 +75,7 @@ namespace Dpn
             catch (Exception e)
             {
                 System.Diagnostics.Trace.WriteLine(string.Format("Exception while decrypting: {0}", e.ToString()));
-                return new byte[0];
+                throw;
             }
 
             return cms.ContentInfo.Content;
