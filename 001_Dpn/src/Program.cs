@@ -74,7 +74,7 @@ namespace Dpn
             var log = Database.GetLogItem(logId);
             try
             {
-                log.dpnStav = (short)0;      //rozpracováno
+                log.dpnStav = 0;      //rozpracováno
                 // An error flag and text left by an earlier run are cleared, so they reflect only
                 // this run.
                 log.dpnJeChyba = false;
@@ -139,15 +139,15 @@ namespace Dpn
                 }
 
                 //určení certifikačních autorit pro čtení dat
-                X509Certificate2 locCrt = Utils.GetCertificate(cert2);
-                CheckCertValidityOrDie(locCrt, cert2, log);
+                X509Certificate2 signingCertificate = Utils.GetCertificate(cert2);
+                CheckCertValidityOrDie(signingCertificate, cert2, log);
 
                 //určení certifikačních autorit pro čtení dat
-                X509Certificate2 locCrt2 = Utils.GetCertificate(cert1);
-                CheckCertValidityOrDie(locCrt2, cert1, log);
+                X509Certificate2 csszCertificate = Utils.GetCertificate(cert1);
+                CheckCertValidityOrDie(csszCertificate, cert1, log);
 
                 //vyplnění submission objektu daty
-                var item1 = new GovTalkSubmission();
+                var submission = new GovTalkSubmission();
                 var pathUri = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Data\Templates\dzdpn.request.xml");
                 if (!System.IO.File.Exists(pathUri))
                 {
@@ -167,9 +167,9 @@ namespace Dpn
                 }
                 else
                 {
-                    var cert3_1 = Utils.GetCertificateFromStore(cert3);
-                    CheckCertValidityOrDie(cert3_1, cert3, log);
-                    key = Convert.ToBase64String(cert3_1.Export(System.Security.Cryptography.X509Certificates.X509ContentType.Cert));
+                    var commercialCertificate = Utils.GetCertificateFromStore(cert3);
+                    CheckCertValidityOrDie(commercialCertificate, cert3, log);
+                    key = Convert.ToBase64String(commercialCertificate.Export(System.Security.Cryptography.X509Certificates.X509ContentType.Cert));
                 }
                 
                 //do šablony se vloží VS, datum a klíč
@@ -198,30 +198,30 @@ namespace Dpn
                 Database.UpdateLogItem(log);
 
                 //inicializace podání
-                item1.Initialize(ref data,
+                submission.Initialize(ref data,
                     new KeyValuePair<string, string>("VS", log.dpnVS),
                     dzdpn,
-                    locCrt,
-                    locCrt2);
+                    signingCertificate,
+                    csszCertificate);
 
                 _logger.LogInfo("submit");
                 Console.WriteLine("submit");
 
                 //odeslání dotazu dle VS
-                var item2 = channel.SendSubmissionEx(item1);
-                if (item2 != null)
+                var response = channel.SendSubmissionEx(submission);
+                if (response != null)
                 {
-                    log.dpnPozXML = item2.BodyXML;
-                    log.dpnVrepID = item2.AckInfo.ID;
-                    log.dpnCsszID = item2.AckInfo.internalID;
+                    log.dpnPozXML = response.BodyXML;
+                    log.dpnVrepID = response.AckInfo.ID;
+                    log.dpnCsszID = response.AckInfo.internalID;
                     Database.UpdateLogItem(log);
 
                     // The same interval is used before each poll and before the closing call.
-                    var interval = item2.PollResponse.PollInterval;
+                    var interval = response.PollResponse.PollInterval;
                     try
                     {
                         var attempts = POLL_ATTEMPTS;
-                        PollResponseEx item4 = null;
+                        PollResponseEx poll = null;
                         // Polls at most POLL_ATTEMPTS times (3) and stops early once the body
                         // contains "Message".
                         while(attempts-- > 0)
@@ -236,25 +236,25 @@ namespace Dpn
                             info.VS = log.dpnVS;
                             info.ClassName = CLASSNAME;
                        
-                            item4 = channel.PollForResponseEx(info);
-                            if (item4.BodyXML != null && item4.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) != -1)
+                            poll = channel.PollForResponseEx(info);
+                            if (poll.BodyXML != null && poll.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) != -1)
                                 break;
                         }
 
                         // The acknowledgement error text takes precedence over the exception text;
                         // either one marks the job as failed.
-                        if (!string.IsNullOrEmpty(item4.AckInfo.errTxt)) 
+                        if (!string.IsNullOrEmpty(poll.AckInfo.errTxt)) 
                         {
-                            log.dpnChybaPopis = item4.AckInfo.errTxt;
+                            log.dpnChybaPopis = poll.AckInfo.errTxt;
                         }
                         
-                        else if(!string.IsNullOrEmpty(item4.Exception))
+                        else if(!string.IsNullOrEmpty(poll.Exception))
                         {
-                            log.dpnChybaPopis = item4.Exception;
+                            log.dpnChybaPopis = poll.Exception;
                         }
 
                         //není dostupná odpověď, vrací se jenom příznak pollResponse
-                        if (item4.BodyXML == null || item4.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
+                        if (poll.BodyXML == null || poll.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
                             throw new MissingMessageException();
 
                         if (!string.IsNullOrEmpty(log.dpnChybaPopis))
@@ -262,12 +262,12 @@ namespace Dpn
                             log.dpnJeChyba = true;
                         }
 
-                        log.dpnOdpXML0 = item4.Tag as string;
-                        log.dpnOdpXML = item4.BodyXML;
+                        log.dpnOdpXML0 = poll.Tag as string;
+                        log.dpnOdpXML = poll.BodyXML;
 
-                        // Decoded with locCrt (cert2), which must hold the private key that can
-                        // open the CMS envelope.
-                        var decoded = Xml.Decode(item4.BodyXML, locCrt);
+                        // Decoded with signingCertificate (cert2), which must hold the private key
+                        // that can open the CMS envelope.
+                        var decoded = Xml.Decode(poll.BodyXML, signingCertificate);
                         log.dpnOdpXML1 = decoded;
                         
                         Database.UpdateLogItem(log);
@@ -304,16 +304,16 @@ namespace Dpn
                         Thread.Sleep(interval);
 
                         // The transaction is closed whether or not the polling succeeded.
-                        var item3 = channel.CompleteTransactionEx(
+                        var complete = channel.CompleteTransactionEx(
                             new SubmissionInfo()
                             {
                                 VS = log.dpnVS,
-                                ClassName = item1.ClassName,
-                                ID = item2.AckInfo.ID
+                                ClassName = submission.ClassName,
+                                ID = response.AckInfo.ID
                             });
 
-                        log.dpnZrusXML0 = item3.Tag as string;
-                        log.dpnZrusXML = item3.BodyXML;
+                        log.dpnZrusXML0 = complete.Tag as string;
+                        log.dpnZrusXML = complete.BodyXML;
                         log.dpnZrusDatum = DateTime.Now;
                     }
                     catch(Exception ex)
@@ -349,8 +349,8 @@ namespace Dpn
 
         private static void GlobalExceptionHandler(object sender, UnhandledExceptionEventArgs e)
         {
-            var t = Process.GetCurrentProcess().ProcessName;
-            _logger.LogCritical("Vážná chyba v programu: " + t);
+            var name = Process.GetCurrentProcess().ProcessName;
+            _logger.LogCritical("Vážná chyba v programu: " + name);
             _logger.LogCritical(e.ExceptionObject.ToString());
             Environment.Exit(1);
         }
@@ -359,28 +359,27 @@ namespace Dpn
         public static void Main(string[] args)
         {
             var path = AppDomain.CurrentDomain.BaseDirectory;
-            var item = System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
-            _logger = new FileLogger(System.IO.Path.Combine(path, @item+".log"));
+            var name = System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
+            _logger = new FileLogger(System.IO.Path.Combine(path, name + ".log"));
             AppDomain.CurrentDomain.UnhandledException += new
                 UnhandledExceptionEventHandler(GlobalExceptionHandler);
 
-            var items = args;
             // Relative paths such as the access protocol file are resolved from the application
             // folder.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);   //kvuli VREP.WS.AccessProtocol.xml
-            if (items.Length == 0)
+            if (args.Length == 0)
             {
                 Utils.ShowCertificates("CZ");
                 return;
             }
-            if(items.Length == 2)
+            if(args.Length == 2)
             {
-                Main(int.Parse(items[0]), items[1]);
+                Main(int.Parse(args[0]), args[1]);
                 return;
             }
-            if(items.Length == 3 && items[2].ToLower() == "parse")
+            if(args.Length == 3 && args[2].ToLower() == "parse")
             {
-                ParseOdpXML1Only(int.Parse(items[0]), items[1]);
+                ParseOdpXML1Only(int.Parse(args[0]), args[1]);
                 return;
             }
 
@@ -428,7 +427,7 @@ namespace Dpn
                       "https://www.w3.org/TR/2002/REC-xmldsig-core-20020212/xmldsig-core-schema.xsd#rsa-sha256");
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-                var locCrt = Utils.GetCertificate(log.dpnCert2);
+                var signingCertificate = Utils.GetCertificate(log.dpnCert2);
                 var url = Database.GetVrepUrl();
 
                 //načtení nastavení z configurace
@@ -466,7 +465,7 @@ namespace Dpn
                     if (pollResponse.BodyXML == null || pollResponse.BodyXML.IndexOf("Message", 0, StringComparison.CurrentCultureIgnoreCase) == -1)
                         throw new MissingMessageException();
 
-                    var decoded = Xml.Decode(pollResponse.BodyXML, locCrt);
+                    var decoded = Xml.Decode(pollResponse.BodyXML, signingCertificate);
                     log.dpnOdpXML1 = decoded;
                     Database.UpdateLogItem(log);
 

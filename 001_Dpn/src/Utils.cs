@@ -11,21 +11,21 @@ namespace Dpn
         /// Searches CurrentUser stores, starting with My, and returns the first certificate whose
         /// serial number matches, ignoring case; returns null if none matches.
         /// </summary>
-        public static X509Certificate2 GetCertificateFromStore(string _sn)
+        public static X509Certificate2 GetCertificateFromStore(string serialNumber)
         {
-            var stores = ((StoreName[])(Enum.GetValues(typeof(StoreName)))).ToList();
+            var stores = ((StoreName[])Enum.GetValues(typeof(StoreName))).ToList();
             // My is also in the enum list, so it is searched twice: first, and again in its enum
             // position.
             stores.Insert(0, StoreName.My);
             foreach (var name in stores)
             {
-                var store1 = new X509Store(name, StoreLocation.CurrentUser);
-                store1.Open(OpenFlags.ReadOnly);
-                var certificates = store1.Certificates.GetEnumerator();
+                var store = new X509Store(name, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadOnly);
+                var certificates = store.Certificates.GetEnumerator();
                 while (certificates.MoveNext())
                 {
                     var item = certificates.Current;
-                    if (string.Equals(item.SerialNumber, _sn, System.StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(item.SerialNumber, serialNumber, System.StringComparison.OrdinalIgnoreCase))
                         return item;
                 }
             }
@@ -64,16 +64,16 @@ namespace Dpn
         {
             var count = 0;
             var color = System.Console.ForegroundColor;
-            foreach (StoreName storeName1 in (StoreName[])(Enum.GetValues(typeof(StoreName))))
+            foreach (StoreName storeName in (StoreName[])Enum.GetValues(typeof(StoreName)))
             {
-                var store1 = new X509Store(storeName1, StoreLocation.CurrentUser);
-                store1.Open(OpenFlags.ReadOnly);
+                var store = new X509Store(storeName, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadOnly);
 
                 System.Console.ForegroundColor = System.ConsoleColor.Red;
-                Program.Logger.LogInfo($"*** {storeName1} ***"); 
-                System.Console.WriteLine($"*** {storeName1} ***");
+                Program.Logger.LogInfo($"*** {storeName} ***"); 
+                System.Console.WriteLine($"*** {storeName} ***");
                 System.Console.ForegroundColor = color;
-                var certificates = store1.Certificates.GetEnumerator();
+                var certificates = store.Certificates.GetEnumerator();
                 while (certificates.MoveNext())
                 {
                     var item = certificates.Current;
@@ -122,7 +122,7 @@ namespace Dpn
         {
             // Builds a DER SubjectPublicKeyInfo by hand: SEQUENCE { SEQUENCE { OID, NULL }, BIT
             // STRING { SEQUENCE { modulus, exponent } } }.
-            var rsAparams = csp.ExportParameters(false);
+            var rsaParameters = csp.ExportParameters(false);
             using (var stream = new System.IO.MemoryStream())
             {
                 var writer = new System.IO.BinaryWriter(stream);
@@ -149,8 +149,8 @@ namespace Dpn
                         using (var paramsStream = new System.IO.MemoryStream())
                         {
                             var paramsWriter = new System.IO.BinaryWriter(paramsStream);
-                            EncodeIntegerBigEndian(paramsWriter, rsAparams.Modulus); // Modulus
-                            EncodeIntegerBigEndian(paramsWriter, rsAparams.Exponent); // Exponent
+                            EncodeIntegerBigEndian(paramsWriter, rsaParameters.Modulus); // Modulus
+                            EncodeIntegerBigEndian(paramsWriter, rsaParameters.Exponent); // Exponent
                             // Each inner part is written to its own stream first, because DER
                             // needs the length before the contents.
                             var paramsLength = (int)paramsStream.Length;

@@ -26,23 +26,23 @@ namespace Dpn
         {
             try
             {
-                var crypt = new AesManaged();
-                crypt.Key = key;
-                crypt.IV = new byte[16];
-                crypt.Mode = CipherMode.CBC;
-                crypt.Padding = PaddingMode.None;
-                ICryptoTransform val;
+                var cipher = new AesManaged();
+                cipher.Key = key;
+                cipher.IV = new byte[16];
+                cipher.Mode = CipherMode.CBC;
+                cipher.Padding = PaddingMode.None;
+                ICryptoTransform cryptoTransform;
                 
                 if (doEncryption)
                 {
-                    val = crypt.CreateEncryptor();
+                    cryptoTransform = cipher.CreateEncryptor();
                 }
                 else
                 {
-                    val = crypt.CreateDecryptor();
+                    cryptoTransform = cipher.CreateDecryptor();
                 }
 
-                return val.TransformFinalBlock(message, 0, message.Length);
+                return cryptoTransform.TransformFinalBlock(message, 0, message.Length);
             }
             catch (Exception)
             {
@@ -67,10 +67,10 @@ namespace Dpn
 
             // Only the given certificate is used as the recipient; its private key has to be
             // available.
-            var col = new X509Certificate2Collection(crt);
+            var certificates = new X509Certificate2Collection(crt);
             try
             {
-                cms.Decrypt(col);
+                cms.Decrypt(certificates);
             }
             catch (Exception e)
             {
@@ -93,20 +93,19 @@ namespace Dpn
             {
                 ConformanceLevel = ConformanceLevel.Fragment
             };
-            Dzdpn.bodies anBodies;
+            Dzdpn.bodies envelope;
 
             using(XmlReader reader = XmlReader.Create(stringReader, settings))
             {
-                anBodies = (Dzdpn.bodies)serializer.Deserialize(reader);
+                envelope = (Dzdpn.bodies)serializer.Deserialize(reader);
             }
 
-            var data = anBodies.Body.Message.Body.ProcessingResponse.Data;
+            var data = envelope.Body.Message.Body.ProcessingResponse.Data;
             var response = new Submissions.WSResponse();
             var encryptedData = Convert.FromBase64String(data.Value);
             var decryptedData = Decrypt(ref encryptedData, crt);
             var decompressedData = response.Decompress(ref decryptedData);
-            var decompressedXml = Encoding.UTF8.GetString(decompressedData);
-            return decompressedXml;
+            return Encoding.UTF8.GetString(decompressedData);
         }
 
         public static DzdpnOdpoved.DZDPNOdpoved Parse(string xml)
@@ -122,13 +121,10 @@ namespace Dpn
                     ConformanceLevel = ConformanceLevel.Fragment
                 };
                 var stringReader = new System.IO.StringReader(xml);
-                DzdpnOdpoved.DZDPNOdpoved result;
                 using (XmlReader reader = XmlReader.Create(stringReader, settings))
                 {
-                    result = (DzdpnOdpoved.DZDPNOdpoved)xmlSerializer.Deserialize(reader);
+                    return (DzdpnOdpoved.DZDPNOdpoved)xmlSerializer.Deserialize(reader);
                 }
-
-                return result;
             }
             catch(System.Exception ex)
             {
