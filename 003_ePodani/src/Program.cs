@@ -34,11 +34,11 @@ namespace ePodani
     {
         static IDbLogItem s_dbItem;
         static X509Certificate2 s_signingCertificate;
-        static X509Certificate2 s_csszCerticate;
+        static X509Certificate2 s_csszCertificate;
         static X509Certificate2 s_commercialCertificate;
 
         static string s_signingCertificateSN;
-        static string s_csszCerticateSN;
+        static string s_csszCertificateSN;
         static string s_commercialCertificateSN;
         static string s_serviceUrl;
         static CommandLineOptions s_options;
@@ -390,7 +390,7 @@ namespace ePodani
             }
 
             // The template is passed as UTF-8 bytes by ref, so Initialize may replace the buffer.
-            var templateString = Encoding.UTF8.GetBytes(template);
+            var templateBytes = Encoding.UTF8.GetBytes(template);
 
             var submissionType = SubmissionType;
             // Maps the submission type to its configuration element by MemberName: dzdpn for DPN,
@@ -410,8 +410,8 @@ namespace ePodani
             s_dbItem.PozXML0 = template;
             Database.UpdateLogItem(s_dbItem);
 
-            submission.Initialize(ref templateString, new KeyValuePair<string, string>("VS", s_dbItem.VS),
-                typeConfiguration, s_signingCertificate, s_csszCerticate);
+            submission.Initialize(ref templateBytes, new KeyValuePair<string, string>("VS", s_dbItem.VS),
+                typeConfiguration, s_signingCertificate, s_csszCertificate);
 
             return submission;
         }
@@ -510,7 +510,7 @@ namespace ePodani
             }
 
             // Zjisti sadu certifikatu z logitemu
-            s_csszCerticateSN = s_dbItem.Cert1;
+            s_csszCertificateSN = s_dbItem.Cert1;
             // Cert1 is the CSSZ certificate, Cert2 the signing certificate, and Cert3 the
             // commercial certificate.
             s_signingCertificateSN = s_dbItem.Cert2;
@@ -521,8 +521,8 @@ namespace ePodani
             CheckCertValidityOrDie(s_signingCertificate, s_signingCertificateSN, s_dbItem);
 
             // nahrat certifikat cssz
-            s_csszCerticate = Utils.GetCertificate(s_csszCerticateSN);
-            CheckCertValidityOrDie(s_csszCerticate, s_csszCerticateSN, s_dbItem);
+            s_csszCertificate = Utils.GetCertificate(s_csszCertificateSN);
+            CheckCertValidityOrDie(s_csszCertificate, s_csszCertificateSN, s_dbItem);
 
             // nahrat komercni certifikat
             s_commercialCertificate = Utils.GetCertificate(s_commercialCertificateSN);
@@ -556,10 +556,10 @@ namespace ePodani
             }
             else
             {
-                var commercialCertificateSigning = Utils.GetCertificateFromStore(serialNumber);
-                CheckCertValidityOrDie(commercialCertificateSigning, serialNumber, dbItem);
+                var commercialCertificate = Utils.GetCertificateFromStore(serialNumber);
+                CheckCertValidityOrDie(commercialCertificate, serialNumber, dbItem);
 
-                publicKey = Convert.ToBase64String(commercialCertificateSigning.Export(X509ContentType.Cert));
+                publicKey = Convert.ToBase64String(commercialCertificate.Export(X509ContentType.Cert));
             }
 
             return publicKey;
@@ -698,8 +698,8 @@ namespace ePodani
                 var channel = new ePodani.Channels.VREPWSChannel()
                 { URIAnonymous = vrepUrl };
 
-                var connectors = ePodani.Configuration.SubmissionDemoConfiguration.Configuration;
-                var channelConfig = connectors.VREPWSChannels[0];
+                var configuration = ePodani.Configuration.SubmissionDemoConfiguration.Configuration;
+                var channelConfig = configuration.VREPWSChannels[0];
                 channel.Initialize(channelConfig);
 
                 Console.WriteLine("poll");

@@ -22,7 +22,7 @@ namespace ePodani.Data
 		/// "np". For any other type it returns an empty string, and every statement built from it
 		/// then names columns that do not exist.
 		/// </summary>
-		static string GeLogFieldPrefix()
+		static string GetLogFieldPrefix()
 		{
 			string fieldPrefix = string.Empty;
 			switch (Program.SubmissionType)
@@ -51,7 +51,7 @@ namespace ePodani.Data
 		}
 		
 		/// <summary>
-		/// Must stay in step with GeLogFieldPrefix: sszDPNLog columns start with "dpn" and sszNPLog
+		/// Must stay in step with GetLogFieldPrefix: sszDPNLog columns start with "dpn" and sszNPLog
 		/// columns start with "np".
 		/// </summary>
 		static string GetLogTableName()
@@ -79,7 +79,7 @@ namespace ePodani.Data
 		static string GetLogTableSql(int id)
 		{
 			string logTableName = GetLogTableName();
-			string fieldPrefix = GeLogFieldPrefix(); 
+			string fieldPrefix = GetLogFieldPrefix(); 
 			return @"SELECT 
 					   [" + fieldPrefix + @"Id] AS Id
 					  ,[" + fieldPrefix + @"VS] AS VS
@@ -180,7 +180,7 @@ namespace ePodani.Data
 		public static List<IDbLogItem> GetUnfinishedLogItems(string variableSymbol)
 		{
 			string logTableName = GetLogTableName();
-			string fieldPrefix = GeLogFieldPrefix(); 
+			string fieldPrefix = GetLogFieldPrefix(); 
 			try
 			{
 				using (var connection = new SqlConnection(ConnectionString))
@@ -1349,7 +1349,7 @@ namespace ePodani.Data
 		public static bool UpdateLogItem(IDbLogItem item)
 		{
 			string logTableName = GetLogTableName();
-			string fieldPrefix = GeLogFieldPrefix();
+			string fieldPrefix = GetLogFieldPrefix();
 
 			try
 			{

@@ -10,7 +10,7 @@ namespace ePodani.Helpers
 {
     public class Utils
     {
-        public static X509Certificate2 GetCertificateFromStore(string _sn)
+        public static X509Certificate2 GetCertificateFromStore(string serialNumber)
         {
             // My is inserted at the front so it is searched first. It also stays in the enum list,
             // so it is scanned twice when nothing is found.
@@ -26,7 +26,7 @@ namespace ePodani.Helpers
                 {
                     // Serial numbers are hex strings, so case is ignored. The first match in store
                     // order is returned, and null if there is none.
-                    if (string.Equals(c.SerialNumber, _sn, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(c.SerialNumber, serialNumber, StringComparison.OrdinalIgnoreCase))
                     {
                         return c;
                     }

@@ -186,12 +186,12 @@ namespace ePodani.Serialization {
             // Bytes that are not a CMS envelope throw here, outside the catch below.
             cms.Decode(data);
 
-            var collec = new X509Certificate2Collection(cert);
+            var certificates = new X509Certificate2Collection(cert);
             try
             {
                 // This needs cert to carry its private key. A failure is logged and passed on to
                 // the caller.
-                cms.Decrypt(collec);
+                cms.Decrypt(certificates);
             }
             catch (Exception e)
             {
@@ -225,29 +225,29 @@ namespace ePodani.Serialization {
             }
 
 
-            MessageBodyProcessingResult pr = response.Body.Message.Body.ProcessingResult;
+            MessageBodyProcessingResult processingResult = response.Body.Message.Body.ProcessingResult;
             // An error message takes precedence, so a response body sent alongside it is never
             // decoded.
-            if (pr != null && !string.IsNullOrEmpty(pr.errMsg))
+            if (processingResult != null && !string.IsNullOrEmpty(processingResult.errMsg))
             {
                 HasError = true;
-                return pr.errMsg;
+                return processingResult.errMsg;
             }
 
-            MessageBodyProcessingResponse pr2 = response.Body.Message.Body.ProcessingResponse;
-            if (pr2 != null)
+            MessageBodyProcessingResponse processingResponse = response.Body.Message.Body.ProcessingResponse;
+            if (processingResponse != null)
             {
-                MessageBodyProcessingResponseData data = pr2.Data;
+                MessageBodyProcessingResponseData data = processingResponse.Data;
 
                 WSResponse wr = new WSResponse();
 
                 // The order is fixed: decode the Base64 text, open the CMS envelope, decompress
                 // the plain bytes, and only then read the final bytes as UTF-8.
-                byte[] decrypted = Convert.FromBase64String(data.Value);
-                byte[] decrypted2 = Decrypt(ref decrypted, cert);
-                byte[] decrypted3 = wr.Decompress(ref decrypted2);
+                byte[] encrypted = Convert.FromBase64String(data.Value);
+                byte[] decrypted = Decrypt(ref encrypted, cert);
+                byte[] decompressed = wr.Decompress(ref decrypted);
 
-                return Encoding.UTF8.GetString(decrypted3);
+                return Encoding.UTF8.GetString(decompressed);
             }
 
             // Reached when the reply has neither an error message nor a response body.

@@ -127,13 +127,12 @@ namespace ePodani.Submissions
 
 		protected Boolean ValidateCSSZResponseSignature(string content)
 		{
-			Boolean invalid = true;
+			Boolean valid = true;
 			XmlDocument xCSSZMessage = new XmlDocument();
 			xCSSZMessage.LoadXml(content);
 			XmlNode xCSSZHeader = xCSSZMessage.SelectSingleNode("//*[local-name()='Message' and namespace-uri()='http://www.cssz.cz/XMLSchema/envelope']");
 
-			String hashAlg = "";
-			hashAlg = xCSSZMessage.SelectSingleNode("//*[local-name()='Message']/*[local-name()='Header']/*[local-name()='Signature']/*[local-name()='DigestMethod']").Attributes["Algorithm"].Value;
+			String hashAlg = xCSSZMessage.SelectSingleNode("//*[local-name()='Message']/*[local-name()='Header']/*[local-name()='Signature']/*[local-name()='DigestMethod']").Attributes["Algorithm"].Value;
 			System.Diagnostics.Trace.WriteLine("Read signature");
 
 			XmlNode xCSSZSignatureValue = xCSSZMessage.SelectSingleNode("//*[local-name()='Message' and namespace-uri()='http://www.cssz.cz/XMLSchema/envelope']/*[local-name()='Header']/*[local-name()='Signature']/*[local-name()='SignatureValue']");
@@ -150,11 +149,11 @@ namespace ePodani.Submissions
 			Byte[] realHash = null;
 			if (hashAlg == "http://www.w3.org/2000/09/xmldsig#sha1")
 			{
-				realHash = (Byte[])tfs.GetDigestedOutput(new SHA1Managed());
+				realHash = tfs.GetDigestedOutput(new SHA1Managed());
 			}
 			else if (hashAlg == "http://www.w3.org/2001/04/xmlenc#sha512")
 			{
-				realHash = (Byte[])tfs.GetDigestedOutput(new SHA512Managed());
+				realHash = tfs.GetDigestedOutput(new SHA512Managed());
 			}
 			System.Diagnostics.Trace.WriteLine("Validate signature");
 			SignedCms p7 = new SignedCms();
@@ -167,19 +166,19 @@ namespace ePodani.Submissions
 			catch (Exception ex)
 			{
 				System.Diagnostics.Trace.WriteLine(string.Format("Exception while checking signature: {0}", ex));
-				invalid = false;
+				valid = false;
 			}
-			Byte[] x = (Byte[])p7.ContentInfo.Content;
+			Byte[] x = p7.ContentInfo.Content;
 			System.Diagnostics.Trace.WriteLine("Compare hash bytes");
 			for (int i = 0; i < realHash.Length; i++)
 			{
 				System.Diagnostics.Trace.WriteLine(string.Format("Compare({3}) {0} to {1} = {2}", realHash[i], x[i], realHash[i] == x[i], i));
 				if (realHash[i] != x[i])
 				{
-					invalid = false;
+					valid = false;
 				}
 			}
-			return invalid;
+			return valid;
 		}
 		#endregion
 		#region gg response validation
