@@ -48,12 +48,12 @@ namespace ObteNo
                 using (SqlConnection connection = new SqlConnection(ConnectionString))
                 {
                     connection.Open();
-                    string sql = string.Format(@"UPDATE eiEmails
+                    string sql = @"UPDATE eiEmails
                                 SET
                                  [emSendDate] = @emSendDate,
                                  [emIsError] = @emIsError,
                                  [emErrorDesc] = @emErrorDesc
-                                WHERE emId = @emId");
+                                WHERE emId = @emId";
 
                     // Dapper binds the @ names to same-named properties of item, so the property
                     // names must match the parameters.

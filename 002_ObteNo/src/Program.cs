@@ -101,9 +101,9 @@ namespace ObteNo
                 // With inner exceptions, every message and stack trace in the chain is kept.
                 if (exceptions.Count() > 1)
                 {
-                    foreach (Exception ex2 in exceptions)
+                    foreach (Exception inner in exceptions)
                     {
-                        sErreur += ex2.Message + "\r\n" + ex2.StackTrace + " ";
+                        sErreur += inner.Message + "\r\n" + inner.StackTrace + " ";
                     }
                 }
                 else

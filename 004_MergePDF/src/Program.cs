@@ -135,10 +135,10 @@ namespace MergePDF
                 // a checkbox.
                 if (pair.Key.StartsWith("toggle_"))
                 {
-                    var radioButton = (PdfCheckBoxField)pdfForm.Fields[pair.Key];
-                    if (radioButton != null)
+                    var checkBox = (PdfCheckBoxField)pdfForm.Fields[pair.Key];
+                    if (checkBox != null)
                     {
-                        radioButton.Checked = pair.Value == "1";
+                        checkBox.Checked = pair.Value == "1";
                     }
                     else
                     {
@@ -149,11 +149,11 @@ namespace MergePDF
                 {
                     // Every other key must name a text field. A field of another type makes this
                     // cast throw.
-                    PdfTextField tbField = (PdfTextField)pdfForm.Fields[pair.Key];
-                    if (tbField != null)
+                    PdfTextField textField = (PdfTextField)pdfForm.Fields[pair.Key];
+                    if (textField != null)
                     {
                         if (_allowDebugLogging) _logger.LogDebug("Filling a field: " + pair.Key + " with value: " + pair.Value);
-                        tbField.Text = pair.Value;
+                        textField.Text = pair.Value;
                     }
                     else
                     {
