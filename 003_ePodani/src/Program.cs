@@ -208,8 +208,8 @@ namespace ePodani
                 // first, with a one-minute pause after each.
                 CloseUnfinishedLogItems(channel);
 
-                SubmissionBase s = InitializeSubmission();
-                if (s == null)
+                SubmissionBase submission = InitializeSubmission();
+                if (submission == null)
                 {
                     Logger.LogError("Inicializace podání skončila s chybou.");
                     s_dbItem.DatHotovo = DateTime.Now;
@@ -218,7 +218,7 @@ namespace ePodani
                 }
 
                 Console.WriteLine("submit");
-                PollResponseEx resp = channel.SendSubmissionEx(s);
+                PollResponseEx resp = channel.SendSubmissionEx(submission);
 
                 if (resp != null)
                 {
@@ -332,7 +332,7 @@ namespace ePodani
                         Console.WriteLine(string.Format("poll (interval: {0})", pollInterval));
                         // Waits one more poll interval before completing.
                         Thread.Sleep(pollInterval);
-                        PollResponseEx complete = channel.CompleteTransactionEx(new SubmissionInfo() { VS = s_dbItem.VS, ClassName = s.ClassName, ID = resp.AckInfo.ID });
+                        PollResponseEx complete = channel.CompleteTransactionEx(new SubmissionInfo() { VS = s_dbItem.VS, ClassName = submission.ClassName, ID = resp.AckInfo.ID });
                         s_dbItem.ZrusXML0 = complete.Tag as string;
                         s_dbItem.ZrusXML = complete.BodyXML;
                         s_dbItem.ZrusDatum = DateTime.Now;
